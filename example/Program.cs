@@ -1,7 +1,10 @@
 // The host's part: builds the objects each scene would hold, sets the fields the scene would set,
 // runs frames on the engine stand-in and prints what came back.
 using System;
+using System.Linq;
 using Google2u;
+using HutongGames.PlayMaker;
+using HutongGames.PlayMaker.Actions;
 using UnityEngine;
 
 static class Program
@@ -9,6 +12,7 @@ static class Program
 	static void Main()
 	{
 		LevelTable();
+		WordGrid();
 	}
 
 	static void Title(string scene)
@@ -27,5 +31,94 @@ static class Program
 			Sheet1Row row = table.Rows[i];
 			Console.WriteLine(table.rowNames[i] + ": " + string.Join(" ", row._word1, row._word2, row._word3, row._word4, row._word5, row._word6).Trim());
 		}
+	}
+
+	static void WordGrid()
+	{
+		Title("Word grid: level 1_1_1_4 read by ID, grid reset and filled");
+		GameObject database = new GameObject("database");
+		database.AddComponent<Sheet1>();
+		FsmString[] words = Enumerable.Range(0, 6).Select(i => new FsmString()).ToArray();
+		Scenes.Enter<GetSheet1DataByID>(database, a =>
+		{
+			a.databaseObj = new FsmGameObject { Value = database };
+			a.rowName = Scenes.Text("1_1_1_4");
+			a._word1 = words[0];
+			a._word2 = words[1];
+			a._word3 = words[2];
+			a._word4 = words[3];
+			a._word5 = words[4];
+			a._word6 = words[5];
+		});
+		FsmString[] levelWords = words.Where(w => w.Value != "").ToArray();
+		Console.WriteLine("words: " + string.Join(" ", levelWords.Select(w => w.Value)));
+
+		GameObject grid = Scenes.Grid(6, 6);
+		Scenes.Enter<WordBridgeResetGrid>(grid, a => SetUpGrid(out a.gameObject, out a.reference, out a.numberOfRows, out a.numberOfCols, out a.blank));
+		WordBridgeInsertWords insert = Scenes.Enter<WordBridgeInsertWords>(grid, a =>
+		{
+			SetUpGrid(out a.gameObject, out a.reference, out a.numberOfRows, out a.numberOfCols, out a.blank);
+			a.wordsToInsert = levelWords;
+			a.iterations = 30;
+			a.notSolvedEvent = new FsmEvent("notSolved");
+		});
+		foreach (string line in Scenes.Lines(grid, 6, 6))
+		{
+			Console.WriteLine("  " + line);
+		}
+		Console.WriteLine("events sent: " + Scenes.Events(insert.Fsm));
+
+		Title("Word grid: one word along neighbours, one at random cells");
+		grid = Scenes.Grid(6, 6);
+		Scenes.Enter<WordBridgeResetGrid>(grid, a => SetUpGrid(out a.gameObject, out a.reference, out a.numberOfRows, out a.numberOfCols, out a.blank));
+		WordBridgeInsertWord word = Scenes.Enter<WordBridgeInsertWord>(grid, a =>
+		{
+			SetUpGrid(out a.gameObject, out a.reference, out a.numberOfRows, out a.numberOfCols, out a.blank);
+			a.wordToInsert = Scenes.Text("BRIDGE");
+			a.iterations = 100;
+			a.storeSolve = new FsmString();
+			a.notSolvedEvent = new FsmEvent("notSolved");
+		});
+		Console.WriteLine("BRIDGE along neighbours: " + word.storeSolve.Value);
+		WordBridgeInsertWordRandomly random = Scenes.Enter<WordBridgeInsertWordRandomly>(grid, a =>
+		{
+			SetUpGrid(out a.gameObject, out a.reference, out a.numberOfRows, out a.numberOfCols, out a.blank);
+			a.wordToInsert = Scenes.Text("GRID");
+			a.storeSolve = new FsmString();
+		});
+		Console.WriteLine("GRID at random cells: " + random.storeSolve.Value);
+		foreach (string line in Scenes.Lines(grid, 6, 6))
+		{
+			Console.WriteLine("  " + line);
+		}
+
+		Title("Level table through the actions: row count and a row by index");
+		database = new GameObject("database");
+		database.AddComponent<Sheet1>();
+		GetSheet1Count count = Scenes.Enter<GetSheet1Count>(database, a =>
+		{
+			a.databaseObj = new FsmGameObject { Value = database };
+			a.rowCount = new FsmInt();
+		});
+		Console.WriteLine("rows: " + count.rowCount.Value);
+		GetSheet1DataByIndex byIndex = Scenes.Enter<GetSheet1DataByIndex>(database, a =>
+		{
+			a.databaseObj = new FsmGameObject { Value = database };
+			a.rowIndex = -1;
+			a.rowName = new FsmString();
+			a._name = new FsmString();
+			a._word1 = new FsmString();
+		});
+		Console.WriteLine("row at index -1: " + byIndex.rowName.Value + " " + byIndex._name.Value + ", first word " + byIndex._word1.Value);
+	}
+
+	/// <summary>The grid fields every WordBridge action's state sets: the owner's proxy, 6 x 6, blank "-".</summary>
+	static void SetUpGrid(out FsmOwnerDefault owner, out FsmString reference, out FsmInt rows, out FsmInt cols, out FsmString blank)
+	{
+		owner = new FsmOwnerDefault();
+		reference = Scenes.Text("");
+		rows = 6;
+		cols = 6;
+		blank = Scenes.Text("-");
 	}
 }

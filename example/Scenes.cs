@@ -1,0 +1,62 @@
+// The host's part: what a scene would hold, built the way the scene builds it, and a state action
+// entered the way a state enters it. The tests build their scenes with these too.
+using System;
+using System.Linq;
+using HutongGames.PlayMaker;
+using UnityEngine;
+
+public static class Scenes
+{
+	/// <summary>The grid scene: a hash table proxy maps "row_col" to a cell whose first child carries the label.</summary>
+	public static GameObject Grid(int rows, int cols)
+	{
+		GameObject grid = new GameObject("grid");
+		PlayMakerHashTableProxy proxy = grid.AddComponent<PlayMakerHashTableProxy>();
+		for (int row = 0; row < rows; row++)
+		{
+			for (int col = 0; col < cols; col++)
+			{
+				GameObject cell = new GameObject("cell " + row + "_" + col);
+				GameObject label = new GameObject("label");
+				label.AddComponent<UILabel>();
+				label.transform.SetParent(cell.transform);
+				proxy.hashTable[row + "_" + col] = cell;
+			}
+		}
+		return grid;
+	}
+
+	public static UILabel Cell(GameObject grid, int row, int col)
+	{
+		GameObject cell = (GameObject)grid.GetComponent<PlayMakerHashTableProxy>().hashTable[row + "_" + col];
+		return cell.transform.GetChild(0).GetComponent<UILabel>();
+	}
+
+	public static string[] Lines(GameObject grid, int rows, int cols)
+	{
+		return Enumerable.Range(0, rows)
+			.Select(row => string.Join(" ", Enumerable.Range(0, cols).Select(col => Cell(grid, row, col).text)))
+			.ToArray();
+	}
+
+	/// <summary>Creates the action, resets it, sets its fields as the state does, gives it the owner's Fsm and enters it.</summary>
+	public static T Enter<T>(GameObject owner, Action<T> setFields) where T : FsmStateAction, new()
+	{
+		T action = new T();
+		action.Reset();
+		setFields(action);
+		action.Fsm = new Fsm(owner);
+		action.OnEnter();
+		return action;
+	}
+
+	public static FsmString Text(string value)
+	{
+		return new FsmString { Value = value };
+	}
+
+	public static string Events(Fsm fsm)
+	{
+		return string.Join(", ", fsm.SentEvents.Select(e => e.Event.Name));
+	}
+}
