@@ -1,6 +1,7 @@
 // The host's part: builds the objects each scene would hold, sets the fields the scene would set,
 // runs frames on the engine stand-in and prints what came back.
 using System;
+using System.Globalization;
 using System.Linq;
 using Google2u;
 using HutongGames.PlayMaker;
@@ -13,6 +14,9 @@ static class Program
 	{
 		LevelTable();
 		WordGrid();
+		LanguagePicker();
+		TutorialScreen();
+		LevelRunner();
 	}
 
 	static void Title(string scene)
@@ -110,6 +114,65 @@ static class Program
 			a._word1 = new FsmString();
 		});
 		Console.WriteLine("row at index -1: " + byIndex.rowName.Value + " " + byIndex._name.Value + ", first word " + byIndex._word1.Value);
+	}
+
+	static void LanguagePicker()
+	{
+		Title("Language picker (ChooseLanguage)");
+		GameObject picker = new GameObject("picker");
+		picker.AddComponent<ChooseLanguage>();
+		EngineHost.Frame();
+		foreach (string language in new[] { "English", "French", "German", "Italian", "Portuguese", "Spanish" })
+		{
+			EngineHost.LoadedLevels.Clear();
+			Console.WriteLine("click " + language);
+			picker.SendMessage(language);
+			Console.WriteLine("  Lang ID " + FsmVariables.GlobalVariables.GetFsmInt("Lang ID").Value + ", PlayerPrefs 11 = " + PlayerPrefs.GetInt("11")
+				+ ", Tutorial = " + PlayerPrefs.GetInt("Tutorial") + ", level loaded: " + string.Join(", ", EngineHost.LoadedLevels));
+		}
+	}
+
+	static void TutorialScreen()
+	{
+		Title("Tutorial screen (GotoMain)");
+		GotoMain screen = Scenes.TutorialScreen();
+		EngineHost.Frame();
+		Console.WriteLine("click");
+		screen.gameObject.SendMessage("OnMouseDown");
+		Console.WriteLine("overlay " + screen.overlay.activeSelf + ", loading bar background " + screen.loadingbarBG.activeSelf
+			+ ", cover " + screen.cover.activeSelf + ", description " + screen.description.activeSelf
+			+ "; level requested: " + string.Join(", ", EngineHost.LoadedLevels));
+		while (GameAnalyticsSDK.GameAnalytics.Events.Count < 2)
+		{
+			EngineHost.Frame();
+			Console.WriteLine("frame " + EngineHost.FrameCount + ": loading bar scale " + screen.loadingbar.transform.localScale);
+		}
+	}
+
+	static void LevelRunner()
+	{
+		Title("Level runner (Automate), iglobal 3, run until it loads a level");
+		Scenes.LevelRunner(3);
+		double frameTime = 0;
+		while (EngineHost.LoadedLevels.Count == 0)
+		{
+			frameTime = EngineHost.Time;
+			EngineHost.Frame();
+		}
+		Console.WriteLine("at " + frameTime.ToString("0.0", CultureInfo.InvariantCulture) + " s: iglobal "
+			+ FsmVariables.GlobalVariables.GetFsmInt("iglobal").Value + ", level loaded: " + string.Join(", ", EngineHost.LoadedLevels));
+
+		Title("Level runner (Automate), iglobal 59: nothing for 20 s, then keys S, D and A");
+		Scenes.LevelRunner(59);
+		EngineHost.Run(20);
+		foreach (KeyCode key in new[] { KeyCode.S, KeyCode.D, KeyCode.A })
+		{
+			Console.WriteLine("key " + key);
+			EngineHost.PressKey(key);
+			EngineHost.Frame();
+		}
+		EngineHost.Run(17);
+		Console.WriteLine("iglobal " + FsmVariables.GlobalVariables.GetFsmInt("iglobal").Value + ", level loaded: " + string.Join(", ", EngineHost.LoadedLevels));
 	}
 
 	/// <summary>The grid fields every WordBridge action's state sets: the owner's proxy, 6 x 6, blank "-".</summary>

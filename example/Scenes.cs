@@ -59,4 +59,60 @@ public static class Scenes
 	{
 		return string.Join(", ", fsm.SentEvents.Select(e => e.Event.Name));
 	}
+
+	/// <summary>The tutorial screen: GotoMain with the overlay, description, loading bar and cover it shows and hides.</summary>
+	public static GotoMain TutorialScreen()
+	{
+		GotoMain screen = new GameObject("tutorial").AddComponent<GotoMain>();
+		screen.overlay = Hidden("overlay");
+		screen.description = new GameObject("description");
+		screen.loadingbar = new GameObject("loadingbar");
+		screen.loadingbarBG = Hidden("loadingbarBG");
+		screen.cover = Hidden("cover");
+		return screen;
+	}
+
+	public static GameObject Hidden(string name)
+	{
+		GameObject hidden = new GameObject(name);
+		hidden.SetActive(false);
+		return hidden;
+	}
+
+	/// <summary>The level runner's scene with the global "iglobal" at the level given. The buttons' clicks go to
+	/// state machines that are not written here: each button only logs its click.</summary>
+	public static Automate LevelRunner(int level)
+	{
+		FsmVariables.GlobalVariables.GetFsmInt("iglobal").Value = level;
+		Automate runner = new GameObject("automate").AddComponent<Automate>();
+		runner.Input1Enter = Button("Input1Enter");
+		runner.Input2Enter = Button("Input2Enter");
+		runner.Input2Create = Button("Input2Create");
+		runner.GridPanelSolve = Button("GridPanelSolve");
+		runner.GridPanelSave = Button("GridPanelSave");
+		return runner;
+	}
+
+	static GameObject Button(string name)
+	{
+		GameObject button = new GameObject(name);
+		button.AddComponent<ClickLog>();
+		return button;
+	}
+
+	/// <summary>The clicks logged so far, in order.</summary>
+	public static string[] Clicks()
+	{
+		return EngineHost.Log.Where(line => line.StartsWith(ClickLog.Prefix)).Select(line => line.Substring(ClickLog.Prefix.Length)).ToArray();
+	}
+}
+
+public class ClickLog : MonoBehaviour
+{
+	public const string Prefix = "click: ";
+
+	void OnClick()
+	{
+		Debug.Log(Prefix + gameObject.name + " at " + EngineHost.Time.ToString("0.0", System.Globalization.CultureInfo.InvariantCulture) + " s");
+	}
 }

@@ -1,6 +1,6 @@
 // Stand-in for the engine's coroutines (UnityEngine): a coroutine runs at once up to its first
 // yield; null or any other value resumes it next frame, WaitForSeconds once that much simulated
-// time has passed, and a Coroutine once that one has ended.
+// time has passed, and a Coroutine as soon as that one has ended.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -48,9 +48,8 @@ namespace UnityEngine
 		{
 			foreach (Coroutine coroutine in running.ToList())
 			{
-				bool due = coroutine.waitingFor != null ? coroutine.waitingFor.done
-					: EngineHost.FrameCount >= coroutine.resumeFrame && EngineHost.Time >= coroutine.resumeAt - 1e-6;
-				if (due && !coroutine.done)
+				if (!coroutine.done && coroutine.waitingFor == null
+					&& EngineHost.FrameCount >= coroutine.resumeFrame && EngineHost.Time >= coroutine.resumeAt - 1e-6)
 				{
 					coroutine.Step();
 				}
@@ -63,9 +62,17 @@ namespace UnityEngine
 			{
 				done = true;
 				running.Remove(this);
+				foreach (Coroutine waiting in running.Where(c => c.waitingFor == this).ToList())
+				{
+					waiting.Step();
+				}
 				return;
 			}
 			waitingFor = routine.Current as Coroutine;
+			if (waitingFor != null && waitingFor.done)
+			{
+				waitingFor = null;
+			}
 			WaitForSeconds wait = routine.Current as WaitForSeconds;
 			resumeAt = EngineHost.Time + (wait == null ? 0 : wait.seconds);
 			resumeFrame = EngineHost.FrameCount + 1;

@@ -2,7 +2,7 @@
 // components, then runs frames on a simulated clock: each frame calls Start once before a
 // behaviour's first Update, then Update, then resumes the coroutines and Invokes whose time has
 // come. What the scripts ask of the engine (levels, screenshots, addresses, log lines) is recorded
-// here for the host to see.
+// here for the host to see. The first frame runs at time 0.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -37,9 +37,9 @@ namespace UnityEngine
 			pressed.Add(key);
 		}
 
+		/// <summary>Runs one frame at the current time, then moves the clock on by deltaTime.</summary>
 		public static void Frame(float deltaTime = 0.1f)
 		{
-			Time += deltaTime;
 			FrameCount++;
 			keysThisFrame.Clear();
 			keysThisFrame.UnionWith(pressed);
@@ -61,6 +61,7 @@ namespace UnityEngine
 				invokes.Remove(due);
 				Call(due.target, due.method);
 			}
+			Time += deltaTime;
 		}
 
 		/// <summary>Runs frames until the simulated clock has moved on by that many seconds.</summary>
