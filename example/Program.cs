@@ -7,6 +7,8 @@ using Google2u;
 using HutongGames.PlayMaker;
 using HutongGames.PlayMaker.Actions;
 using UnityEngine;
+using UnityEngine.Purchasing;
+using UnityEngine.Purchasing;
 
 static class Program
 {
@@ -17,6 +19,7 @@ static class Program
 		LanguagePicker();
 		TutorialScreen();
 		LevelRunner();
+		Store();
 	}
 
 	static void Title(string scene)
@@ -173,6 +176,53 @@ static class Program
 		}
 		EngineHost.Run(17);
 		Console.WriteLine("iglobal " + FsmVariables.GlobalVariables.GetFsmInt("iglobal").Value + ", level loaded: " + string.Join(", ", EngineHost.LoadedLevels));
+	}
+
+	static void Store()
+	{
+		Title("Store (IAPManager): prices, an unpaid purchase, a rewarded ad, the message, quitting");
+		string[] prices = { "$0.99", "$2.99", "$5.99", "$0.99", "$2.99", "$5.99" };
+		string[] products = { "hints.small", "hints.medium", "hints.large", "solve.small", "solve.medium", "solve.large" };
+		for (int i = 0; i < 6; i++)
+		{
+			StoreHost.Metadata["com.lannetra.wb." + products[i]] = new ProductMetadata(prices[i], products[i], "", "USD", decimal.Parse(prices[i].Substring(1), CultureInfo.InvariantCulture));
+		}
+		FsmVariables.GlobalVariables.GetFsmString("LevelID").Value = "1_1_1_3";
+		IAPManager store = Scenes.Store();
+		EngineHost.Frame();
+		Console.WriteLine("labels: " + string.Join(" ", new[] { store.txt1, store.txt2, store.txt3, store.txt4, store.txt5, store.txt6 }.Select(l => l.text)));
+		PrintCounts(store);
+		Console.WriteLine("buy 10 hints");
+		store.BuyConsumable();
+		EngineHost.Frame();
+		PrintCounts(store);
+		Console.WriteLine("watch a rewarded ad");
+		store.showVideoAd();
+		EngineHost.Frame();
+		PrintCounts(store);
+		Console.WriteLine("restore purchases");
+		store.RestorePurchases();
+		Console.WriteLine("12 letters");
+		for (int i = 0; i < 12; i++)
+		{
+			store.spawnMsg();
+		}
+		for (int second = 0; second <= 7; second++)
+		{
+			Console.WriteLine(second + " s: UpMsg " + (store.UpMsg.activeSelf ? "shown" : "hidden") + " at " + store.UpMsg.transform.localPosition);
+			EngineHost.Run(1);
+		}
+		store.openURL();
+		store.ShowPopUp();
+		Console.WriteLine("tut1 shown: " + store.tut1.activeSelf);
+		store.gameObject.SendMessage("OnApplicationQuit");
+	}
+
+	static void PrintCounts(IAPManager store)
+	{
+		Console.WriteLine("  hints " + store.hints + " [" + store.hintNameLabel.text + store.hintLabel.text + store.hintBuyLabel.text
+			+ "], solves " + store.solves + " [" + store.solveNameLabel.text + store.solveLabel.text + store.solveBuyLabel.text + "], AdsBtn "
+			+ (store.AdsBtn.activeSelf ? "shown" : "hidden") + ", tut2ID " + FsmVariables.GlobalVariables.GetFsmString("tut2ID").Value);
 	}
 
 	/// <summary>The grid fields every WordBridge action's state sets: the owner's proxy, 6 x 6, blank "-".</summary>

@@ -100,6 +100,35 @@ public static class Scenes
 		return button;
 	}
 
+	/// <summary>The game screen's store: IAPManager with the labels and objects the scene gives it. The message
+	/// UpMsg waits hidden at y 623.</summary>
+	public static IAPManager Store()
+	{
+		IAPManager store = new GameObject("store").AddComponent<IAPManager>();
+		store.txt1 = Label("txt1");
+		store.txt2 = Label("txt2");
+		store.txt3 = Label("txt3");
+		store.txt4 = Label("txt4");
+		store.txt5 = Label("txt5");
+		store.txt6 = Label("txt6");
+		store.hintLabel = Label("hintLabel");
+		store.hintNameLabel = Label("hintNameLabel");
+		store.hintBuyLabel = Label("hintBuyLabel");
+		store.solveLabel = Label("solveLabel");
+		store.solveNameLabel = Label("solveNameLabel");
+		store.solveBuyLabel = Label("solveBuyLabel");
+		store.AdsBtn = Hidden("AdsBtn");
+		store.UpMsg = Hidden("UpMsg");
+		store.UpMsg.transform.localPosition = new Vector3(0f, 623f, 0f);
+		store.tut1 = Hidden("tut1");
+		return store;
+	}
+
+	static UILabel Label(string name)
+	{
+		return new GameObject(name).AddComponent<UILabel>();
+	}
+
 	/// <summary>The clicks logged so far, in order.</summary>
 	public static string[] Clicks()
 	{
