@@ -1,8 +1,11 @@
 // The host's part: builds the objects each scene would hold, sets the fields the scene would set,
 // runs frames on the engine stand-in and prints what came back.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using DeadMosquito.AndroidGoodies;
+using GameAnalyticsSDK;
 using Google2u;
 using HutongGames.PlayMaker;
 using HutongGames.PlayMaker.Actions;
@@ -20,6 +23,10 @@ static class Program
 		TutorialScreen();
 		LevelRunner();
 		Store();
+		Fade();
+		Ngui();
+		Dialogs();
+		Studios();
 	}
 
 	static void Title(string scene)
@@ -216,6 +223,103 @@ static class Program
 		store.ShowPopUp();
 		Console.WriteLine("tut1 shown: " + store.tut1.activeSelf);
 		store.gameObject.SendMessage("OnApplicationQuit");
+	}
+
+	static void Fade()
+	{
+		Title("LeanTweenAlpha: fade to 0 over 1 s after 0.2 s, easeInOutQuad");
+		GameObject sprite = new GameObject("sprite");
+		sprite.AddComponent<SpriteRenderer>();
+		FsmEventTarget target = new FsmEventTarget();
+		LeanTweenAlpha fade = Scenes.Enter<LeanTweenAlpha>(sprite, a =>
+		{
+			a.gameObject = new FsmOwnerDefault();
+			a.alpha = 0f;
+			a.time = 1f;
+			a.delay = 0.2f;
+			a.easeType = LeanTweenType.easeInOutQuad;
+			a.onStartEvent = new FsmEvent("started");
+			a.onCompleteEvent = new FsmEvent("faded");
+			a.onUpdateEventTarget = target;
+			a.onUpdateEvent = new FsmEvent("fading");
+			a.setStringData = Scenes.Text("sprite fading");
+			a.LeanTweenID = new FsmInt();
+		});
+		Console.WriteLine("tween id " + fade.LeanTweenID.Value + ", events sent on entering: " + Scenes.Events(fade.Fsm));
+		for (int frame = 0; frame < 14; frame++)
+		{
+			double frameTime = EngineHost.Time;
+			EngineHost.Frame();
+			Console.WriteLine(frameTime.ToString("0.0", CultureInfo.InvariantCulture) + " s: alpha " + sprite.GetComponent<SpriteRenderer>().color.a.ToString("0.000", CultureInfo.InvariantCulture));
+		}
+		Console.WriteLine("events sent: " + Scenes.Events(fade.Fsm) + "; event data: " + fade.Fsm.EventData.StringData);
+	}
+
+	static void Ngui()
+	{
+		Title("NGUI actions");
+		GameObject popup = new GameObject("popup");
+		popup.AddComponent<UIPopupList>().value = "English";
+		NguiOnSelectionChanged changed = Scenes.Enter<NguiOnSelectionChanged>(popup, a =>
+		{
+			a.NGUIGameObject = new FsmOwnerDefault();
+			a.sendEvent = new FsmEvent("selectionChanged");
+		});
+		changed.OnUpdate();
+		Console.WriteLine("popup unchanged, events: " + Scenes.Events(changed.Fsm));
+		popup.GetComponent<UIPopupList>().value = "French";
+		changed.OnUpdate();
+		Console.WriteLine("popup changed to French, events: " + Scenes.Events(changed.Fsm));
+
+		GameObject button = new GameObject("button");
+		UISprite sprite = button.AddComponent<UISprite>();
+		Scenes.Enter<NguiSetSpriteWidth>(button, a =>
+		{
+			a.NGUIGameObject = new FsmOwnerDefault();
+			a.Width = 240;
+		});
+		Scenes.Enter<NguiSetWidgetAlpha>(button, a =>
+		{
+			a.NGUIGameObject = new FsmOwnerDefault();
+			a.alpha = 0.25f;
+		});
+		Console.WriteLine("sprite width " + sprite.width + ", widget alpha " + sprite.alpha);
+	}
+
+	static void Dialogs()
+	{
+		Title("Android dialog callbacks, called by name from the Java side");
+		AndroidJavaProxy[] listeners =
+		{
+			new DialogOnCancelListenerPoxy(() => Console.WriteLine("  cancelled")),
+			new DialogOnDismissListenerProxy(() => Console.WriteLine("  dismissed")),
+			new DialogOnMultiChoiceClickListenerProxy((which, isChecked) => Console.WriteLine("  item " + which + " checked " + isChecked))
+		};
+		listeners[0].Invoke("onCancel", new object[] { new AndroidJavaObject() });
+		listeners[1].Invoke("onDismiss", new object[] { new AndroidJavaObject() });
+		listeners[2].Invoke("onClick", new object[] { new AndroidJavaObject(), 2, true });
+		Console.WriteLine("called; next frame:");
+		EngineHost.Frame();
+	}
+
+	static void Studios()
+	{
+		Title("Studio and game name lists");
+		List<Studio> studios = new List<Studio>
+		{
+			new Studio("Studio", "1", new List<Game> { new Game("Puzzle"), new Game("Puzzle") }),
+			new Studio("Studio", "2", null)
+		};
+		Console.WriteLine("studios: " + Quoted(Studio.GetStudioNames(studios)));
+		Console.WriteLine("studios without \"-\": " + Quoted(Studio.GetStudioNames(studios, false)));
+		Console.WriteLine("no studios: " + Quoted(Studio.GetStudioNames(null)));
+		Console.WriteLine("games of the first: " + Quoted(Studio.GetGameNames(0, studios)));
+		Console.WriteLine("games of the second: " + Quoted(Studio.GetGameNames(1, studios)));
+	}
+
+	static string Quoted(string[] names)
+	{
+		return string.Join(", ", names.Select(n => "\"" + n + "\""));
 	}
 
 	static void PrintCounts(IAPManager store)
