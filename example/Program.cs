@@ -68,10 +68,10 @@ static class Program
 		Console.WriteLine("words: " + string.Join(" ", levelWords.Select(w => w.Value)));
 
 		GameObject grid = Scenes.Grid(6, 6);
-		Scenes.Enter<WordBridgeResetGrid>(grid, a => SetUpGrid(out a.gameObject, out a.reference, out a.numberOfRows, out a.numberOfCols, out a.blank));
+		Scenes.Enter<WordBridgeResetGrid>(grid, a => Scenes.GridFields(6, 6, out a.gameObject, out a.reference, out a.numberOfRows, out a.numberOfCols, out a.blank));
 		WordBridgeInsertWords insert = Scenes.Enter<WordBridgeInsertWords>(grid, a =>
 		{
-			SetUpGrid(out a.gameObject, out a.reference, out a.numberOfRows, out a.numberOfCols, out a.blank);
+			Scenes.GridFields(6, 6, out a.gameObject, out a.reference, out a.numberOfRows, out a.numberOfCols, out a.blank);
 			a.wordsToInsert = levelWords;
 			a.iterations = 30;
 			a.notSolvedEvent = new FsmEvent("notSolved");
@@ -84,10 +84,10 @@ static class Program
 
 		Title("Word grid: one word along neighbours, one at random cells");
 		grid = Scenes.Grid(6, 6);
-		Scenes.Enter<WordBridgeResetGrid>(grid, a => SetUpGrid(out a.gameObject, out a.reference, out a.numberOfRows, out a.numberOfCols, out a.blank));
+		Scenes.Enter<WordBridgeResetGrid>(grid, a => Scenes.GridFields(6, 6, out a.gameObject, out a.reference, out a.numberOfRows, out a.numberOfCols, out a.blank));
 		WordBridgeInsertWord word = Scenes.Enter<WordBridgeInsertWord>(grid, a =>
 		{
-			SetUpGrid(out a.gameObject, out a.reference, out a.numberOfRows, out a.numberOfCols, out a.blank);
+			Scenes.GridFields(6, 6, out a.gameObject, out a.reference, out a.numberOfRows, out a.numberOfCols, out a.blank);
 			a.wordToInsert = Scenes.Text("BRIDGE");
 			a.iterations = 100;
 			a.storeSolve = new FsmString();
@@ -96,7 +96,7 @@ static class Program
 		Console.WriteLine("BRIDGE along neighbours: " + word.storeSolve.Value);
 		WordBridgeInsertWordRandomly random = Scenes.Enter<WordBridgeInsertWordRandomly>(grid, a =>
 		{
-			SetUpGrid(out a.gameObject, out a.reference, out a.numberOfRows, out a.numberOfCols, out a.blank);
+			Scenes.GridFields(6, 6, out a.gameObject, out a.reference, out a.numberOfRows, out a.numberOfCols, out a.blank);
 			a.wordToInsert = Scenes.Text("GRID");
 			a.storeSolve = new FsmString();
 		});
@@ -327,15 +327,5 @@ static class Program
 		Console.WriteLine("  hints " + store.hints + " [" + store.hintNameLabel.text + store.hintLabel.text + store.hintBuyLabel.text
 			+ "], solves " + store.solves + " [" + store.solveNameLabel.text + store.solveLabel.text + store.solveBuyLabel.text + "], AdsBtn "
 			+ (store.AdsBtn.activeSelf ? "shown" : "hidden") + ", tut2ID " + FsmVariables.GlobalVariables.GetFsmString("tut2ID").Value);
-	}
-
-	/// <summary>The grid fields every WordBridge action's state sets: the owner's proxy, 6 x 6, blank "-".</summary>
-	static void SetUpGrid(out FsmOwnerDefault owner, out FsmString reference, out FsmInt rows, out FsmInt cols, out FsmString blank)
-	{
-		owner = new FsmOwnerDefault();
-		reference = Scenes.Text("");
-		rows = 6;
-		cols = 6;
-		blank = Scenes.Text("-");
 	}
 }

@@ -26,6 +26,16 @@ public static class Scenes
 		return grid;
 	}
 
+	/// <summary>The fields every WordBridge action's state sets: the owner's proxy, the grid's size, blank "-".</summary>
+	public static void GridFields(int rows, int cols, out FsmOwnerDefault owner, out FsmString reference, out FsmInt numberOfRows, out FsmInt numberOfCols, out FsmString blank)
+	{
+		owner = new FsmOwnerDefault();
+		reference = Text("");
+		numberOfRows = rows;
+		numberOfCols = cols;
+		blank = Text("-");
+	}
+
 	public static UILabel Cell(GameObject grid, int row, int col)
 	{
 		GameObject cell = (GameObject)grid.GetComponent<PlayMakerHashTableProxy>().hashTable[row + "_" + col];

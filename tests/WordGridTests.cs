@@ -20,24 +20,15 @@ public class WordGridTests
 	static GameObject BlankGrid(int rows, int cols)
 	{
 		GameObject grid = Scenes.Grid(rows, cols);
-		Scenes.Enter<WordBridgeResetGrid>(grid, a => SetUp(rows, cols, out a.gameObject, out a.reference, out a.numberOfRows, out a.numberOfCols, out a.blank));
+		Scenes.Enter<WordBridgeResetGrid>(grid, a => Scenes.GridFields(rows, cols, out a.gameObject, out a.reference, out a.numberOfRows, out a.numberOfCols, out a.blank));
 		return grid;
-	}
-
-	static void SetUp(int rows, int cols, out FsmOwnerDefault owner, out FsmString reference, out FsmInt numberOfRows, out FsmInt numberOfCols, out FsmString blank)
-	{
-		owner = new FsmOwnerDefault();
-		reference = Scenes.Text("");
-		numberOfRows = rows;
-		numberOfCols = cols;
-		blank = Scenes.Text(".");
 	}
 
 	static WordBridgeInsertWord InsertWord(GameObject grid, int rows, int cols, string word, int iterations)
 	{
 		return Scenes.Enter<WordBridgeInsertWord>(grid, a =>
 		{
-			SetUp(rows, cols, out a.gameObject, out a.reference, out a.numberOfRows, out a.numberOfCols, out a.blank);
+			Scenes.GridFields(rows, cols, out a.gameObject, out a.reference, out a.numberOfRows, out a.numberOfCols, out a.blank);
 			a.wordToInsert = Scenes.Text(word);
 			a.iterations = iterations;
 			a.storeSolve = new FsmString();
@@ -87,8 +78,8 @@ public class WordGridTests
 	{
 		GameObject grid = Scenes.Grid(3, 4);
 		Scenes.Cell(grid, 2, 3).text = "Q";
-		Scenes.Enter<WordBridgeResetGrid>(grid, a => SetUp(3, 4, out a.gameObject, out a.reference, out a.numberOfRows, out a.numberOfCols, out a.blank));
-		Assert.All(Scenes.Lines(grid, 3, 4), line => Assert.Equal(". . . .", line));
+		Scenes.Enter<WordBridgeResetGrid>(grid, a => Scenes.GridFields(3, 4, out a.gameObject, out a.reference, out a.numberOfRows, out a.numberOfCols, out a.blank));
+		Assert.All(Scenes.Lines(grid, 3, 4), line => Assert.Equal("- - - -", line));
 	}
 
 	[Fact]
@@ -120,7 +111,7 @@ public class WordGridTests
 		Scenes.Cell(grid, 0, 0).text = "X";
 		WordBridgeInsertWordRandomly action = Scenes.Enter<WordBridgeInsertWordRandomly>(grid, a =>
 		{
-			SetUp(4, 4, out a.gameObject, out a.reference, out a.numberOfRows, out a.numberOfCols, out a.blank);
+			Scenes.GridFields(4, 4, out a.gameObject, out a.reference, out a.numberOfRows, out a.numberOfCols, out a.blank);
 			a.wordToInsert = Scenes.Text("WORDS");
 			a.storeSolve = new FsmString();
 		});
@@ -138,7 +129,7 @@ public class WordGridTests
 		string[] words = { "RED", "BLUE", "GREEN", "PINK" };
 		Scenes.Enter<WordBridgeInsertWords>(grid, a =>
 		{
-			SetUp(6, 6, out a.gameObject, out a.reference, out a.numberOfRows, out a.numberOfCols, out a.blank);
+			Scenes.GridFields(6, 6, out a.gameObject, out a.reference, out a.numberOfRows, out a.numberOfCols, out a.blank);
 			a.wordsToInsert = words.Select(Scenes.Text).ToArray();
 			a.iterations = 30;
 			a.notSolvedEvent = new FsmEvent("notSolved");
@@ -156,7 +147,7 @@ public class WordGridTests
 			Scenes.Cell(grid, 3, 3).text = "X";
 			WordBridgeInsertWords action = Scenes.Enter<WordBridgeInsertWords>(grid, a =>
 			{
-				SetUp(4, 4, out a.gameObject, out a.reference, out a.numberOfRows, out a.numberOfCols, out a.blank);
+				Scenes.GridFields(4, 4, out a.gameObject, out a.reference, out a.numberOfRows, out a.numberOfCols, out a.blank);
 				a.wordsToInsert = new[] { Scenes.Text("AB"), Scenes.Text("CD") };
 				a.iterations = 1;
 				a.notSolvedEvent = new FsmEvent("notSolved");
