@@ -49,7 +49,7 @@ namespace UnityEngine
 			foreach (Coroutine coroutine in running.ToList())
 			{
 				if (!coroutine.done && coroutine.waitingFor == null
-					&& EngineHost.FrameCount >= coroutine.resumeFrame && EngineHost.Time >= coroutine.resumeAt - 1e-6)
+					&& EngineHost.FrameCount >= coroutine.resumeFrame && EngineHost.Time >= coroutine.resumeAt - 1e-4)
 				{
 					coroutine.Step();
 				}

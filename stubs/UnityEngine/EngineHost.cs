@@ -56,7 +56,7 @@ namespace UnityEngine
 				Call(behaviour, "Update");
 			}
 			Coroutine.ResumeDue();
-			foreach (Invocation due in invokes.Where(i => i.at <= Time + 1e-6).ToList())
+			foreach (Invocation due in invokes.Where(i => i.at <= Time + 1e-4).ToList())
 			{
 				invokes.Remove(due);
 				Call(due.target, due.method);
@@ -67,7 +67,7 @@ namespace UnityEngine
 		/// <summary>Runs frames until the simulated clock has moved on by that many seconds.</summary>
 		public static void Run(double seconds, float deltaTime = 0.1f)
 		{
-			double end = Time + seconds - 1e-6;
+			double end = Time + seconds - 1e-4;
 			while (Time < end)
 			{
 				Frame(deltaTime);
