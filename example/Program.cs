@@ -11,7 +11,6 @@ using HutongGames.PlayMaker;
 using HutongGames.PlayMaker.Actions;
 using UnityEngine;
 using UnityEngine.Purchasing;
-using UnityEngine.Purchasing;
 
 static class Program
 {
@@ -171,6 +170,7 @@ static class Program
 		}
 		Console.WriteLine("at " + frameTime.ToString("0.0", CultureInfo.InvariantCulture) + " s: iglobal "
 			+ FsmVariables.GlobalVariables.GetFsmInt("iglobal").Value + ", level loaded: " + string.Join(", ", EngineHost.LoadedLevels));
+		Console.WriteLine("(Apress waits 1 + 15 s a pass, so its next pass starts at 17.0 s, before the reload ends the scene)");
 
 		Title("Level runner (Automate), iglobal 59: nothing for 20 s, then keys S, D and A");
 		Scenes.LevelRunner(59);
