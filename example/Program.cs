@@ -67,7 +67,7 @@ static class Program
 		Console.WriteLine("words: " + string.Join(" ", levelWords.Select(w => w.Value)));
 
 		GameObject grid = Scenes.Grid(6, 6);
-		Scenes.Enter<WordBridgeResetGrid>(grid, a => Scenes.GridFields(6, 6, out a.gameObject, out a.reference, out a.numberOfRows, out a.numberOfCols, out a.blank));
+		Scenes.ResetGrid(grid, 6, 6);
 		WordBridgeInsertWords insert = Scenes.Enter<WordBridgeInsertWords>(grid, a =>
 		{
 			Scenes.GridFields(6, 6, out a.gameObject, out a.reference, out a.numberOfRows, out a.numberOfCols, out a.blank);
@@ -83,7 +83,7 @@ static class Program
 
 		Title("Word grid: one word along neighbours, one at random cells");
 		grid = Scenes.Grid(6, 6);
-		Scenes.Enter<WordBridgeResetGrid>(grid, a => Scenes.GridFields(6, 6, out a.gameObject, out a.reference, out a.numberOfRows, out a.numberOfCols, out a.blank));
+		Scenes.ResetGrid(grid, 6, 6);
 		WordBridgeInsertWord word = Scenes.Enter<WordBridgeInsertWord>(grid, a =>
 		{
 			Scenes.GridFields(6, 6, out a.gameObject, out a.reference, out a.numberOfRows, out a.numberOfCols, out a.blank);

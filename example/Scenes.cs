@@ -3,6 +3,7 @@
 using System;
 using System.Linq;
 using HutongGames.PlayMaker;
+using HutongGames.PlayMaker.Actions;
 using UnityEngine;
 
 public static class Scenes
@@ -34,6 +35,12 @@ public static class Scenes
 		numberOfRows = rows;
 		numberOfCols = cols;
 		blank = Text("-");
+	}
+
+	/// <summary>Blanks the grid's cells through WordBridgeResetGrid, as the grid's state does.</summary>
+	public static void ResetGrid(GameObject grid, int rows, int cols)
+	{
+		Enter<WordBridgeResetGrid>(grid, a => GridFields(rows, cols, out a.gameObject, out a.reference, out a.numberOfRows, out a.numberOfCols, out a.blank));
 	}
 
 	public static UILabel Cell(GameObject grid, int row, int col)

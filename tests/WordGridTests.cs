@@ -20,7 +20,7 @@ public class WordGridTests
 	static GameObject BlankGrid(int rows, int cols)
 	{
 		GameObject grid = Scenes.Grid(rows, cols);
-		Scenes.Enter<WordBridgeResetGrid>(grid, a => Scenes.GridFields(rows, cols, out a.gameObject, out a.reference, out a.numberOfRows, out a.numberOfCols, out a.blank));
+		Scenes.ResetGrid(grid, rows, cols);
 		return grid;
 	}
 
@@ -78,7 +78,7 @@ public class WordGridTests
 	{
 		GameObject grid = Scenes.Grid(3, 4);
 		Scenes.Cell(grid, 2, 3).text = "Q";
-		Scenes.Enter<WordBridgeResetGrid>(grid, a => Scenes.GridFields(3, 4, out a.gameObject, out a.reference, out a.numberOfRows, out a.numberOfCols, out a.blank));
+		Scenes.ResetGrid(grid, 3, 4);
 		Assert.All(Scenes.Lines(grid, 3, 4), line => Assert.Equal("- - - -", line));
 	}
 
