@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading.Tasks;
 using Google2u;
 using HutongGames.PlayMaker;
 using HutongGames.PlayMaker.Actions;
@@ -34,6 +35,32 @@ public class WordGridTests
 			a.storeSolve = new FsmString();
 			a.notSolvedEvent = new FsmEvent("notSolved");
 		});
+	}
+
+	static WordBridgeInsertWords InsertWords(GameObject grid, int rows, int cols, string[] words, int iterations)
+	{
+		return Scenes.Enter<WordBridgeInsertWords>(grid, a =>
+		{
+			Scenes.GridFields(rows, cols, out a.gameObject, out a.reference, out a.numberOfRows, out a.numberOfCols, out a.blank);
+			a.wordsToInsert = words.Select(Scenes.Text).ToArray();
+			a.iterations = iterations;
+			a.notSolvedEvent = new FsmEvent("notSolved");
+		});
+	}
+
+	static WordBridgeInsertWordRandomly InsertWordRandomly(GameObject grid, int rows, int cols, string word)
+	{
+		return Scenes.Enter<WordBridgeInsertWordRandomly>(grid, a =>
+		{
+			Scenes.GridFields(rows, cols, out a.gameObject, out a.reference, out a.numberOfRows, out a.numberOfCols, out a.blank);
+			a.wordToInsert = Scenes.Text(word);
+			a.storeSolve = new FsmString();
+		});
+	}
+
+	static int Letters(GameObject grid, int rows, int cols)
+	{
+		return Scenes.Lines(grid, rows, cols).Sum(line => line.Count(char.IsLetter));
 	}
 
 	static int[][] Path(string solve)
@@ -109,12 +136,7 @@ public class WordGridTests
 	{
 		GameObject grid = BlankGrid(4, 4);
 		Scenes.Cell(grid, 0, 0).text = "X";
-		WordBridgeInsertWordRandomly action = Scenes.Enter<WordBridgeInsertWordRandomly>(grid, a =>
-		{
-			Scenes.GridFields(4, 4, out a.gameObject, out a.reference, out a.numberOfRows, out a.numberOfCols, out a.blank);
-			a.wordToInsert = Scenes.Text("WORDS");
-			a.storeSolve = new FsmString();
-		});
+		WordBridgeInsertWordRandomly action = InsertWordRandomly(grid, 4, 4, "WORDS");
 		Assert.EndsWith(";", action.storeSolve.Value);
 		int[][] path = Path(action.storeSolve.Value);
 		Assert.Equal("WORDS", string.Concat(path.Select(p => Scenes.Cell(grid, p[0], p[1]).text)));
@@ -127,15 +149,53 @@ public class WordGridTests
 	{
 		GameObject grid = BlankGrid(6, 6);
 		string[] words = { "RED", "BLUE", "GREEN", "PINK" };
-		Scenes.Enter<WordBridgeInsertWords>(grid, a =>
-		{
-			Scenes.GridFields(6, 6, out a.gameObject, out a.reference, out a.numberOfRows, out a.numberOfCols, out a.blank);
-			a.wordsToInsert = words.Select(Scenes.Text).ToArray();
-			a.iterations = 30;
-			a.notSolvedEvent = new FsmEvent("notSolved");
-		});
+		InsertWords(grid, 6, 6, words, 30);
 		Assert.All(words, word => Assert.True(HoldsAlongNeighbours(grid, 6, 6, word), word));
-		Assert.Equal(16, Scenes.Lines(grid, 6, 6).Sum(line => line.Count(char.IsLetter)));
+		Assert.Equal(16, Letters(grid, 6, 6));
+	}
+
+	[Fact]
+	public void InsertWordsEnteredAgainFillsTheGridAgain()
+	{
+		GameObject grid = BlankGrid(7, 7);
+		WordBridgeInsertWords action = InsertWords(grid, 7, 7, new[] { "RAIN", "SNOW", "WIND", "SUN", "FOG" }, 30);
+		Assert.Equal(18, Letters(grid, 7, 7));
+		Scenes.ResetGrid(grid, 7, 7);
+		action.OnEnter();
+		Assert.Equal(18, Letters(grid, 7, 7));
+	}
+
+	[Fact]
+	public void InsertWordRandomlyEnteredAgainStoresOnlyThatEntrysCells()
+	{
+		GameObject grid = BlankGrid(4, 4);
+		WordBridgeInsertWordRandomly action = InsertWordRandomly(grid, 4, 4, "CAFE");
+		Scenes.ResetGrid(grid, 4, 4);
+		action.wordToInsert = Scenes.Text("TEA");
+		action.OnEnter();
+		Assert.Equal("TEA", string.Concat(Path(action.storeSolve.Value).Select(p => Scenes.Cell(grid, p[0], p[1]).text)));
+	}
+
+	[Fact]
+	public async Task EachInsertCanDrawTheLastRowAndColumn()
+	{
+		Action<GameObject>[] inserts =
+		{
+			grid => InsertWord(grid, 3, 3, "A", 1),
+			grid => InsertWords(grid, 3, 3, new[] { "A" }, 1),
+			grid => InsertWordRandomly(grid, 3, 3, "A"),
+		};
+		foreach (Action<GameObject> insert in inserts)
+		{
+			GameObject grid = BlankGrid(3, 3);
+			for (int cell = 0; cell < 8; cell++)
+			{
+				Scenes.Cell(grid, cell / 3, cell % 3).text = "X";
+			}
+			// The only blank cell is in the last row and column: a draw that can't reach it never ends.
+			await Task.Run(() => insert(grid)).WaitAsync(TimeSpan.FromSeconds(10));
+			Assert.Equal("A", Scenes.Cell(grid, 2, 2).text);
+		}
 	}
 
 	[Fact]
@@ -145,13 +205,7 @@ public class WordGridTests
 		{
 			GameObject grid = BlankGrid(4, 4);
 			Scenes.Cell(grid, 3, 3).text = "X";
-			WordBridgeInsertWords action = Scenes.Enter<WordBridgeInsertWords>(grid, a =>
-			{
-				Scenes.GridFields(4, 4, out a.gameObject, out a.reference, out a.numberOfRows, out a.numberOfCols, out a.blank);
-				a.wordsToInsert = new[] { Scenes.Text("AB"), Scenes.Text("CD") };
-				a.iterations = 1;
-				a.notSolvedEvent = new FsmEvent("notSolved");
-			});
+			WordBridgeInsertWords action = InsertWords(grid, 4, 4, new[] { "AB", "CD" }, 1);
 			if (action.Fsm.SentEvents.Count == 0)
 			{
 				continue;

@@ -88,8 +88,8 @@ namespace HutongGames.PlayMaker.Actions
 				// Retries random cells until one is blank; this loop has no attempt limit.
 				while(true){
 					letter = wordToInsert.Value.Substring(wordChar,1);
-					currRow = UnityEngine.Random.Range(0,numberOfRows.Value-1);
-					currCol = UnityEngine.Random.Range(0,numberOfCols.Value-1);
+					currRow = UnityEngine.Random.Range(0,numberOfRows.Value);
+					currCol = UnityEngine.Random.Range(0,numberOfCols.Value);
 					key = currRow.ToString() + "_" + currCol.ToString();
 					cell = (this.proxy.hashTable[key]) as GameObject;
 					cellChild= cell.transform.GetChild(0);

@@ -69,14 +69,15 @@ namespace HutongGames.PlayMaker.Actions
 				return;
 
 			int indexWordToInsert = 0;
+			solve = string.Empty;
 			string[] solveAlt =  new string[wordToInsert.Value.Length] ;
 
-			// Loops until every letter is placed, with no attempt limit, so the drawn range needs
-			// at least as many blank cells as letters.
+			// Loops until every letter is placed, with no attempt limit, so the grid needs at
+			// least as many blank cells as letters.
 			while (indexWordToInsert <= wordToInsert.Value.Length-1) {
 				letter = wordToInsert.Value.Substring (indexWordToInsert, 1);
-				currRow = UnityEngine.Random.Range (0, numberOfRows.Value - 1);
-				currCol = UnityEngine.Random.Range (0, numberOfCols.Value - 1);
+				currRow = UnityEngine.Random.Range (0, numberOfRows.Value);
+				currCol = UnityEngine.Random.Range (0, numberOfCols.Value);
 				key = currRow.ToString () + "_" + currCol.ToString ();
 				cell = (this.proxy.hashTable [key]) as GameObject;
 				cellChild = cell.transform.GetChild (0);

@@ -57,8 +57,8 @@ namespace HutongGames.PlayMaker.Actions
 		private int checkCurrCol;
 		private int dir;
 		/// <summary>
-		/// Counts the words started. It is set back to 0 after a failed word so the outer loop
-		/// restarts at the first word.
+		/// Counts the words started. It starts at 0 on each entry and is set back to 0 after a
+		/// failed word so the outer loop restarts at the first word.
 		/// </summary>
 		private int m;
 
@@ -85,6 +85,7 @@ namespace HutongGames.PlayMaker.Actions
 
 			// Counts every word attempt, including those repeated after a restart.
 			int n = 0;
+			m = 0;
 
 			while (m <= wordsToInsert.Length - 1) {
 				m = m+1;
@@ -95,8 +96,8 @@ namespace HutongGames.PlayMaker.Actions
 				
 				while(true){
 					letter = wordToInsert.Substring(indexWordToInsert,1);
-					currRow = UnityEngine.Random.Range(0,numberOfRows.Value-1);
-					currCol = UnityEngine.Random.Range(0,numberOfCols.Value-1);
+					currRow = UnityEngine.Random.Range(0,numberOfRows.Value);
+					currCol = UnityEngine.Random.Range(0,numberOfCols.Value);
 					key = currRow.ToString() + "_" + currCol.ToString();
 					cell = (this.proxy.hashTable[key]) as GameObject;
 					cellChild= cell.transform.GetChild(0);
