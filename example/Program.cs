@@ -73,12 +73,14 @@ static class Program
 			Scenes.GridFields(6, 6, out a.gameObject, out a.reference, out a.numberOfRows, out a.numberOfCols, out a.blank);
 			a.wordsToInsert = levelWords;
 			a.iterations = 30;
+			a.storeSolve = new FsmString();
 			a.notSolvedEvent = new FsmEvent("notSolved");
 		});
 		foreach (string line in Scenes.Lines(grid, 6, 6))
 		{
 			Console.WriteLine("  " + line);
 		}
+		Console.WriteLine("last word's path: " + insert.storeSolve.Value);
 		Console.WriteLine("events sent: " + Scenes.Events(insert.Fsm));
 
 		Title("Word grid: one word along neighbours, one at random cells");
@@ -170,7 +172,6 @@ static class Program
 		}
 		Console.WriteLine("at " + frameTime.ToString("0.0", CultureInfo.InvariantCulture) + " s: iglobal "
 			+ FsmVariables.GlobalVariables.GetFsmInt("iglobal").Value + ", level loaded: " + string.Join(", ", EngineHost.LoadedLevels));
-		Console.WriteLine("(Apress waits 1 + 15 s a pass, so its next pass starts at 17.0 s, before the reload ends the scene)");
 
 		Title("Level runner (Automate), iglobal 59: nothing for 20 s, then keys S, D and A");
 		Scenes.LevelRunner(59);

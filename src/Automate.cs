@@ -46,11 +46,11 @@ public class Automate : MonoBehaviour {
 	}
 
 	IEnumerator Apress(){
-		// Each pass waits 1 s. Automation then needs 0.5 + 15 + 1 = 16.5 s before reloading the
-		// scene, which ends this coroutine.
+		// Each pass waits 1 s, then waits for Automation, which needs 0.5 + 15 + 1 = 16.5 s before
+		// reloading the scene, which ends this coroutine.
 		for(int j=0;j<5;j++){
 			yield return StartCoroutine(WaitAndPrint(1.0f));
-			StartCoroutine(Automation());
+			yield return StartCoroutine(Automation());
 			yield return StartCoroutine(WaitAndPrint(15.0f));
 		}
 	}

@@ -18,6 +18,7 @@ public class GotoMain : MonoBehaviour {
 
 	public string tutorialStart = "Tutorial Started";
 	public string tutorialEnd = "Tutorial Ended";
+	bool loading;
 
 
 	/// <summary>
@@ -56,12 +57,14 @@ public class GotoMain : MonoBehaviour {
 	}
 
 	void OnMouseDown(){
+		if (loading) return;
+		loading = true;
 		string AnalyticsEvent2Name = "TutorialFinish";
 		var Parameters2 = new Dictionary<string, object>();
 		Parameters2.Add("TutorialFinish", "Tutorial Completion Successful");
 		Analytics.CustomEvent (AnalyticsEvent2Name, Parameters2);
-		// Starting the coroutine by name means it must keep the name MyMethod. Each click starts a
-		// new load.
+		// Starting the coroutine by name means it must keep the name MyMethod. Only the first click
+		// starts a load.
 		StartCoroutine("MyMethod");
 
 

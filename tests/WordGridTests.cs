@@ -44,6 +44,7 @@ public class WordGridTests
 			Scenes.GridFields(rows, cols, out a.gameObject, out a.reference, out a.numberOfRows, out a.numberOfCols, out a.blank);
 			a.wordsToInsert = words.Select(Scenes.Text).ToArray();
 			a.iterations = iterations;
+			a.storeSolve = new FsmString();
 			a.notSolvedEvent = new FsmEvent("notSolved");
 		});
 	}
@@ -149,9 +150,12 @@ public class WordGridTests
 	{
 		GameObject grid = BlankGrid(6, 6);
 		string[] words = { "RED", "BLUE", "GREEN", "PINK" };
-		InsertWords(grid, 6, 6, words, 30);
+		WordBridgeInsertWords action = InsertWords(grid, 6, 6, words, 30);
 		Assert.All(words, word => Assert.True(HoldsAlongNeighbours(grid, 6, 6, word), word));
 		Assert.Equal(16, Letters(grid, 6, 6));
+		int[][] path = Path(action.storeSolve.Value);
+		Assert.Equal(4, path.Length);
+		AssertNeighbourPath(grid, 6, 6, "PINK", path);
 	}
 
 	[Fact]
@@ -272,6 +276,20 @@ public class WordGridTests
 		});
 		Assert.Equal(table.rowNames[row], action.rowName.Value);
 		Assert.Equal(table.Rows[row]._word1, action._word1.Value);
+	}
+
+	[Fact]
+	public async Task DataByIndexOnAnEmptyTableLeavesEveryOutput()
+	{
+		database.GetComponent<Sheet1>().Rows.Clear();
+		GetSheet1DataByIndex action = await Task.Run(() => Scenes.Enter<GetSheet1DataByIndex>(database, a =>
+		{
+			a.databaseObj = new FsmGameObject { Value = database };
+			a.rowIndex = 0;
+			a._name = Scenes.Text("before");
+		})).WaitAsync(TimeSpan.FromSeconds(10));
+		Assert.Equal("before", action._name.Value);
+		Assert.True(action.Finished);
 	}
 
 	[Fact]

@@ -98,9 +98,10 @@ namespace HutongGames.PlayMaker.Actions
 				Google2u.Sheet1 database = databaseObj.Value.GetComponent<Google2u.Sheet1>();
 				int index = rowIndex.Value;
 				int rows = database.Rows.Count;
+				// A table with no rows has no index to wrap into: every output stays as it was.
+				if (rows == 0) { Finish(); return; }
 				// Wraps the index into 0..rows-1 by whole table lengths, e.g. with 5 rows, -1
-				// becomes 4 and 7 becomes 2. A table with no rows gives 0 here, so the loops can
-				// never reach the range.
+				// becomes 4 and 7 becomes 2.
 				while (index < 0) { index += rows; }
 				while (index > rows - 1) { index -= rows; }
 				

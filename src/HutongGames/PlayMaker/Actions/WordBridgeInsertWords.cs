@@ -205,6 +205,8 @@ namespace HutongGames.PlayMaker.Actions
 				}
 				
 			}
+			// Holds the last word's path, as "r_c;r_c;...".
+			storeSolve.Value = solve;
 			Finish();
 		}
 		}
