@@ -292,7 +292,7 @@ static class Program
 		Title("Android dialog callbacks, called by name from the Java side");
 		AndroidJavaProxy[] listeners =
 		{
-			new DialogOnCancelListenerPoxy(() => Console.WriteLine("  cancelled")),
+			new DialogOnCancelListenerProxy(() => Console.WriteLine("  cancelled")),
 			new DialogOnDismissListenerProxy(() => Console.WriteLine("  dismissed")),
 			new DialogOnMultiChoiceClickListenerProxy((which, isChecked) => Console.WriteLine("  item " + which + " checked " + isChecked))
 		};

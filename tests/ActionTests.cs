@@ -132,7 +132,7 @@ public class ActionTests
 	public void DialogCallbacksCalledByNameRunOnTheNextFrame()
 	{
 		List<string> heard = new List<string>();
-		new DialogOnCancelListenerPoxy(() => heard.Add("cancel")).Invoke("onCancel", new object[] { null });
+		new DialogOnCancelListenerProxy(() => heard.Add("cancel")).Invoke("onCancel", new object[] { null });
 		new DialogOnDismissListenerProxy(() => heard.Add("dismiss")).Invoke("onDismiss", new object[] { null });
 		DialogOnMultiChoiceClickListenerProxy click = new DialogOnMultiChoiceClickListenerProxy((which, isChecked) => heard.Add(which + " " + isChecked));
 		click.Invoke("onClick", new object[] { null, 2, true });

@@ -6,12 +6,12 @@ namespace DeadMosquito.AndroidGoodies
     /// <summary>
     /// Java calls onCancel by the interface method's name, so renaming it stops the callback.
     /// </summary>
-    class DialogOnCancelListenerPoxy : AndroidJavaProxy
+    class DialogOnCancelListenerProxy : AndroidJavaProxy
     {
         
         private readonly Action _onCancel;
         
-        public DialogOnCancelListenerPoxy(Action onCancel): base("android.content.DialogInterface$OnCancelListener")
+        public DialogOnCancelListenerProxy(Action onCancel): base("android.content.DialogInterface$OnCancelListener")
         {
             _onCancel = onCancel;
         }
