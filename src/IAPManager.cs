@@ -36,7 +36,7 @@ public class IAPManager : MonoBehaviour, IStoreListener
 
 	private GameAnalyticsSDK.GA_Progression.GAProgressionStatus complete;
 
-	public static string[]a= new string[6]; //line for price
+	public static string[] prices= new string[6]; //line for price
 	private static string kProductIDConsumable = "consumable";
 	public static string currency = "USD";
 	public static int screenStat=1;
@@ -308,9 +308,9 @@ public class IAPManager : MonoBehaviour, IStoreListener
 		{
 			if (item.availableToPurchase)
 			{
-				a[i] = item.metadata.localizedPriceString; i++;
+				prices[i] = item.metadata.localizedPriceString; i++;
 
-					 Debug.Log("price " + a);
+					 Debug.Log("price " + prices);
 
 				Debug.Log(string.Join(" - ",
 					new[]
@@ -327,17 +327,17 @@ public class IAPManager : MonoBehaviour, IStoreListener
 			}
 		}
 
-		for (int j = 0; j <a.Length; j++)
+		for (int j = 0; j <prices.Length; j++)
 		{
-			Debug.Log("a " + a[j]);
+			Debug.Log("a " + prices[j]);
 		}
 
-         txt1.text = a[0];
-		 txt2.text = a[1];
-		 txt3.text = a[2];
-	     txt4.text = a[3];
-		 txt5.text = a[4];
-		 txt6.text = a[5];
+         txt1.text = prices[0];
+		 txt2.text = prices[1];
+		 txt3.text = prices[2];
+	     txt4.text = prices[3];
+		 txt5.text = prices[4];
+		 txt6.text = prices[5];
 
 		Debug.Log("Initialized");
     }
