@@ -25,7 +25,7 @@ public class GotoMain : MonoBehaviour {
 	/// Shows the overlay and loading bar, loads the main scene asynchronously, and reports the
 	/// tutorial end once loading is done.
 	/// </summary>
-	IEnumerator MyMethod() {
+	IEnumerator LoadMain() {
 		overlay.SetActive(true);
 		description.SetActive(false);
 		loadingbarBG.SetActive(true);
@@ -63,9 +63,9 @@ public class GotoMain : MonoBehaviour {
 		var Parameters2 = new Dictionary<string, object>();
 		Parameters2.Add("TutorialFinish", "Tutorial Completion Successful");
 		Analytics.CustomEvent (AnalyticsEvent2Name, Parameters2);
-		// Starting the coroutine by name means it must keep the name MyMethod. Only the first click
+		// Starting the coroutine by name means it must keep the name LoadMain. Only the first click
 		// starts a load.
-		StartCoroutine("MyMethod");
+		StartCoroutine("LoadMain");
 
 
 	}
