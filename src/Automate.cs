@@ -49,33 +49,33 @@ public class Automate : MonoBehaviour {
 		// Each pass waits 1 s, then waits for Automation, which needs 0.5 + 15 + 1 = 16.5 s before
 		// reloading the scene, which ends this coroutine.
 		for(int j=0;j<5;j++){
-			yield return StartCoroutine(WaitAndPrint(1.0f));
+			yield return StartCoroutine(Wait(1.0f));
 			yield return StartCoroutine(Automation());
-			yield return StartCoroutine(WaitAndPrint(15.0f));
+			yield return StartCoroutine(Wait(15.0f));
 		}
 	}
 
 	IEnumerator Automation(){
 		Input1Enter.gameObject.SendMessage("OnClick");
-		yield return StartCoroutine(WaitAndPrint(0.5f));
+		yield return StartCoroutine(Wait(0.5f));
 		for(int i=0;i<6;++i){
 			Input2Enter.gameObject.SendMessage("OnClick");
 		}
 		Input2Create.gameObject.SendMessage("OnClick");
 		GridPanelSolve.gameObject.SendMessage("OnClick");
-		yield return StartCoroutine(WaitAndPrint(15.0f));
+		yield return StartCoroutine(Wait(15.0f));
 		screenshot = "screenshot";
 		// Named by the level read at Start, e.g. ihere 3 gives Screenshots/screenshot3.
 		Application.CaptureScreenshot ("Screenshots/screenshot"+ihere);
 		GridPanelSave.gameObject.SendMessage("OnClick");
-		yield return StartCoroutine(WaitAndPrint(1.0f));
+		yield return StartCoroutine(Wait(1.0f));
 		// Incremented before the reload so the next Start picks up the following level.
 		iglobal.Value = iglobal.Value + 1;
 		Application.LoadLevel (Application.loadedLevel);
 		yield return null;
 	}
 
-	IEnumerator WaitAndPrint(float waitTime) {
+	IEnumerator Wait(float waitTime) {
 		yield return new WaitForSeconds(waitTime);
 	}
 
