@@ -39,7 +39,7 @@ public class NguiSetSpriteWidth : FsmStateAction
 		if(go == null)
 			return;
 		
-		UISprite test = go.GetComponent<UISprite>();
-		test.width = Width.Value;
+		UISprite sprite = go.GetComponent<UISprite>();
+		sprite.width = Width.Value;
 	}
 }

@@ -39,7 +39,7 @@ public class NguiSetWidgetAlpha : FsmStateAction
 		if(go == null)
 			return;
 		
-		UIWidget test = go.GetComponent<UIWidget>();
-		test.alpha = alpha.Value;
+		UIWidget widget = go.GetComponent<UIWidget>();
+		widget.alpha = alpha.Value;
 	}
 }
