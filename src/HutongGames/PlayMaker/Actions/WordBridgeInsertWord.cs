@@ -83,7 +83,6 @@ namespace HutongGames.PlayMaker.Actions
 
 				int wordChar = 0;
 				int iter = 0;
-				string[] solveAlt =  new string[wordToInsert.Value.Length] ;
 
 				// Retries random cells until one is blank; this loop has no attempt limit.
 				while(true){
@@ -99,7 +98,6 @@ namespace HutongGames.PlayMaker.Actions
 						lbl.text = letter;
 
 						solve =  currRow + "_" + currCol;
-						solveAlt[wordChar] =  currRow.ToString() + "_" + currCol.ToString();
 
 						wordChar = wordChar + 1;
 						break;
@@ -161,7 +159,6 @@ namespace HutongGames.PlayMaker.Actions
 							currRow = checkCurrRow;
 							currCol = checkCurrCol;
 							solve = solve + ";" + currRow + "_" + currCol;
-							solveAlt[wordChar] = currRow.ToString() + "_" + currCol.ToString();
 
 							wordChar = wordChar + 1;
 						}

@@ -70,7 +70,6 @@ namespace HutongGames.PlayMaker.Actions
 
 			int indexWordToInsert = 0;
 			solve = string.Empty;
-			string[] solveAlt =  new string[wordToInsert.Value.Length] ;
 
 			// Loops until every letter is placed, with no attempt limit, so the grid needs at
 			// least as many blank cells as letters.
@@ -89,7 +88,6 @@ namespace HutongGames.PlayMaker.Actions
 					// Each cell is followed by ";", e.g. "0_1;3_2;", unlike the neighbour actions,
 					// which put ";" between cells.
 					solve = solve + currRow + "_" + currCol + ";";
-					solveAlt [indexWordToInsert] = currRow.ToString () + "_" + currCol.ToString ();
 					indexWordToInsert++;
 				}
 			}

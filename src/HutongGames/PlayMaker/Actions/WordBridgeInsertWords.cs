@@ -92,7 +92,6 @@ namespace HutongGames.PlayMaker.Actions
 				wordToInsert = wordsToInsert[m-1].Value;
 				int indexWordToInsert = 0;
 				int check = 0;
-				string[] solveAlt =  new string[wordToInsert.Length] ;
 				
 				while(true){
 					letter = wordToInsert.Substring(indexWordToInsert,1);
@@ -109,7 +108,6 @@ namespace HutongGames.PlayMaker.Actions
 						// The first letter's cell replaces solve, so solve holds only the current
 						// word's path.
 						solve =  currRow + "_" + currCol;
-						solveAlt[indexWordToInsert] =  currRow.ToString() + "_" + currCol.ToString();
 						
 						indexWordToInsert = indexWordToInsert + 1;
 						break;
@@ -167,7 +165,6 @@ namespace HutongGames.PlayMaker.Actions
 							currRow = checkCurrRow;
 							currCol = checkCurrCol;
 							solve = solve + ";" + currRow + "_" + currCol;
-							solveAlt[indexWordToInsert] = currRow.ToString() + "_" + currCol.ToString();
 							
 							indexWordToInsert = indexWordToInsert + 1;
 						}
