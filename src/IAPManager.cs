@@ -113,7 +113,6 @@ public class IAPManager : MonoBehaviour, IStoreListener
 		var prog = new Dictionary<string, object>();
 		prog.Add("levelID", levelIDN);
 		Analytics.CustomEvent("Level: "+levelIDN, prog);
-		var complete = status.Completed;
 
     }
 
