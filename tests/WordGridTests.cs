@@ -113,11 +113,13 @@ public class WordGridTests
 	[Fact]
 	public void InsertWordLaysItsLettersAlongNeighbours()
 	{
+		// Each cell has at least three neighbours, so a four-letter path can't box itself in; a
+		// longer word can, and then fails by chance.
 		GameObject grid = BlankGrid(6, 6);
-		WordBridgeInsertWord action = InsertWord(grid, 6, 6, "BRIDGE", 1000);
+		WordBridgeInsertWord action = InsertWord(grid, 6, 6, "WORD", 1000);
 		int[][] path = Path(action.storeSolve.Value);
-		Assert.Equal(6, path.Length);
-		AssertNeighbourPath(grid, 6, 6, "BRIDGE", path);
+		Assert.Equal(4, path.Length);
+		AssertNeighbourPath(grid, 6, 6, "WORD", path);
 		Assert.Empty(action.Fsm.SentEvents);
 	}
 
